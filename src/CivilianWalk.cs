@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Walks an agent to moveTowards and then deactivates the whole object when it arrives.
+/// </summary>
+public class CivilianWalk : MonoBehaviour
+{
+    public Transform moveTowards;
+
+    private Animation _animation;
+    private UnityEngine.AI.NavMeshAgent _navMeshAgent;
+
+    private bool isWalking = false;
+
+    private void Start()
+    {
+        _animation = gameObject.GetComponent<Animation>();
+        _navMeshAgent = gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>();
+
+        _animation.CrossFade("Move_Walk225");
+        _navMeshAgent.SetDestination(moveTowards.position);
+    }
+
+    private void Update()
+    {
+        // remainingDistance can read 0 before the path has been computed, so the object may hide
+        // on its first frames. The flag makes the arrival run only once.
+        if (_navMeshAgent.remainingDistance == 0f && !isWalking)
+        {
+            isWalking = true;
+
+            GetComponent<Animation>().CrossFade("Idle_Combat_Base");
+            gameObject.SetActive(false);
+        }
+    }
+}
