@@ -151,6 +151,7 @@ public class AdsNetwork : MonoBehaviour
 
     private void SetupChartboostDelegate()
     {
+        ChartboostSDK.Chartboost.didCompleteRewardedVideo -= HandleChartboostVideoReward;
         ChartboostSDK.Chartboost.didCompleteRewardedVideo += HandleChartboostVideoReward;
     }
 

@@ -10,19 +10,19 @@ public class SetUI : MonoBehaviour
         switch (PlayerPrefs.GetString("UserPref", string.Empty))
         {
             // Needs at least three entries in userUI.
-            case "UserOne":
+            case "Privelin":
                 userUI[0].SetActive(true);
                 userUI[1].SetActive(false);
                 userUI[2].SetActive(false);
                 break;
 
-            case "UserTwo":
+            case "Galvodex":
                 userUI[0].SetActive(false);
                 userUI[1].SetActive(true);
                 userUI[2].SetActive(false);
                 break;
 
-            case "UserThree":
+            case "Torteren":
                 userUI[0].SetActive(false);
                 userUI[1].SetActive(false);
                 userUI[2].SetActive(true);
