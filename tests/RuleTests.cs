@@ -1,0 +1,93 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+/// <summary>
+/// The rules and branches that the jobs rest on.
+/// </summary>
+public class RuleTests : GameTest
+{
+    [Fact]
+    public void InterstitialsTryTheNamedNetworkThenTheFixedOrderUnlessAdsAreRemoved()
+    {
+        Run("wait 3");
+
+        Assert.Equal("ad: Chartboost interstitial", Ad("chartboost", true, true, true, true, true));
+        Assert.Equal("ad: Unity video", Ad("chartboost", true, true, true, true, true));
+        Assert.Equal("ad: AdMob interstitial", Ad("unity", false, true, true, true, true));
+        Assert.Equal("ad: StartApp interstitial", Ad("admob", false, false, true, true, true));
+        Assert.Equal("ad: AdColony video", Ad("startapp", false, false, false, true, true));
+        Assert.Equal("", Ad("adcolony", false, false, false, false, false));
+        Assert.Equal("", Ad("vungle", true, true, true, true, true));
+
+        PlayerPrefs.SetInt("RemoveAds", 1);
+        Assert.Equal("", Ad("unity", true, true, true, true, true));
+        Assert.Equal("scene: 2 TaxiSelection\n", Run("press Play"));
+    }
+
+    [Fact]
+    public void OnlyAFinishedRewardedVideoPaysAndOnlyOnce()
+    {
+        Run("wait 3", "press Play");
+
+        Advertisement.nextResult = ShowResult.Skipped;
+        Assert.Equal("Coins \"0\"", Shown(Run("press GetCoins", "show"), "Coins"));
+
+        Assert.Equal("ad: Chartboost rewarded video\n", Printed(() => AdsNetwork.ShowIncentiveAd("chartboost")));
+        Assert.Equal(500, PlayerPrefs.GetInt("Coins", 0));
+        Assert.Equal("ad: Unity rewardedVideo\n", Printed(() => AdsNetwork.ShowIncentiveAd("chartboost")));
+        Assert.Equal(1000, PlayerPrefs.GetInt("Coins", 0));
+    }
+
+    [Fact]
+    public void BrowsingStopsAtTheEndTaxisAndALockedTaxiIsNeverChosen()
+    {
+        string output = Run("wait 3", "press Play", "press Left", "show");
+        Assert.Equal(new[] { "Taxi1", null }, new[] { "Taxi1", "Taxi2" }.Select(n => Shown(output, n)));
+
+        output = Run("press Right", "press Right", "press Right", "press Unlock", "show");
+        Assert.Equal(new[] { null, "Taxi3", "PriceText \"750000\"", "Popup2", "Coins \"0\"" }, new[] { "Taxi2", "Taxi3", "PriceText", "Popup2", "Coins" }.Select(n => Shown(output, n)));
+        Assert.Equal(1, PlayerPrefs.GetInt("TaxiId", 0));
+
+        Assert.Equal("Taxi1", Shown(Run("press Select", "press Back", "show"), "Taxi1"));
+    }
+
+    [Fact]
+    public void ReplayingALowerLevelUnlocksNothing()
+    {
+        PlayerPrefs.SetInt("UnlockedLevels", 2);
+
+        Assert.Contains("sound: win", Run(ToWin.Take(3).Append("press 1").Concat(ToWin.Skip(3)).ToArray()));
+        Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels", 0));
+    }
+
+    [Fact]
+    public void LeavingABayBeforeTheBarFillsEmptiesItAndParksNothing()
+    {
+        Run(ToGame);
+
+        Assert.Null(Shown(Run("drive Entry", "wait 0.5", "drive Road", "show"), "ParkingPanel"));
+        Assert.Equal("ParkingBar scale 0.2", Shown(Run("drive Entry", "wait 0.2", "show"), "ParkingBar"));
+        Assert.Equal("Camera camera off", Shown(Run("drive Road", "wait 3", "show"), "Camera"));
+        Assert.False(GameObject.Find("Taxi1").GetComponent<Rigidbody>().isKinematic);
+    }
+
+    [Fact]
+    public void ADropEndsAsSoonAsOnePassengerIsWithinHalfAMetreOfTheDoor()
+    {
+        Run(ToWin.Take(7).Append("drive Entry").Append("wait 3.53").ToArray());
+        Transform door = GameObject.Find("Door").transform;
+        Transform[] passengers = { GameObject.Find("Passenger1").transform, GameObject.Find("Passenger2").transform };
+
+        Assert.Null(Shown(Run("wait 0.5", "show"), "Drop"));
+        float[] left = passengers.Select(p => p.position.x - door.position.x).ToArray();
+        Assert.InRange(left[1], 0.45f, 0.5f);
+        Assert.InRange(left[0], 1.4f, 1.5f);
+    }
+
+    private static string Ad(string priority, bool unity, bool admob, bool startapp, bool chartboost, bool adcolony)
+    {
+        return Printed(() => AdsNetwork.ShowNonIncentiveAd(priority, unity, admob, startapp, chartboost, adcolony)).Trim();
+    }
+}
