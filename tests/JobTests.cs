@@ -245,6 +245,7 @@ public class JobTests : GameTest
         string output = Run(Enumerable.Repeat("crash", 9).Append("show").ToArray());
         Assert.Contains("ad: Unity video\nsound: fail\n", output);
         Assert.Equal(new[] { "HitsBarText \"X0\"", "FailPanel" }, new[] { "HitsBarText", "FailPanel" }.Select(n => Shown(output, n)));
+        Assert.DoesNotContain("sound", Run("crash"));
     }
 
     [Fact]
@@ -255,7 +256,7 @@ public class JobTests : GameTest
         Assert.Null(Shown(Run("wait 4.99", "show"), "Car1"));
         string output = Run("wait 0.01", "wait 0.5", "show");
         Assert.Equal(new[] { "Car1 at (0, 0, 2.5) moving", "Car3 at (0, 0, 2.5) moving", null }, new[] { "Car1", "Car3", "Car2" }.Select(n => Shown(output, n)));
-        Assert.DoesNotContain("Tire1 turned (0,", output);
+        Assert.Contains("Tire1 turned (", output);
         Assert.Contains("Car2 at", Run("wait 5", "show"));
 
         Assert.EndsWith(" held", Shown(Run("drive Car1", "wait 1", "show"), "Car1"));
