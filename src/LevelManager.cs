@@ -81,9 +81,10 @@ public class LevelManager : MonoBehaviour
         // 90*5 = 450, the level reward is 4000, and 4450 coins are added.
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + GetTimeReward(time.text) + GetLevelReward(PlayerPrefs.GetInt("LevelId", 0)));
 
-        // A new level unlocks only when the player beats the highest unlocked level, so replaying
-        // an older level unlocks nothing.
-        if (PlayerPrefs.GetInt("LevelId", 0) == PlayerPrefs.GetInt("UnlockedLevels", 0))
+        // A new level unlocks only when the player beats the highest unlocked level and a next
+        // level exists under this object, so replaying an older level or winning the last one
+        // unlocks nothing.
+        if (PlayerPrefs.GetInt("LevelId", 0) == PlayerPrefs.GetInt("UnlockedLevels", 0) && PlayerPrefs.GetInt("LevelId", 0) < transform.childCount)
         {
             PlayerPrefs.SetInt("UnlockedLevels", PlayerPrefs.GetInt("UnlockedLevels", 0) + 1);
         }

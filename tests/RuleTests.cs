@@ -54,12 +54,17 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void ReplayingALowerLevelUnlocksNothing()
+    public void ReplayingALowerLevelOrWinningTheLastOneUnlocksNothing()
     {
-        PlayerPrefs.SetInt("UnlockedLevels", 2);
+        PlayerPrefs.SetInt("UnlockedLevels", 12);
 
-        Assert.Contains("sound: win", Run(ToWin.Take(3).Append("press 1").Concat(ToWin.Skip(3)).ToArray()));
-        Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels", 0));
+        Assert.Contains("sound: win", Run(ToWin.Take(3).Append("press 11").Concat(ToWin.Skip(3)).ToArray()));
+        Assert.Equal(12, PlayerPrefs.GetInt("UnlockedLevels", 0));
+
+        Assert.Contains("sound: win", Run(ToWin.Skip(3).Prepend("press Next").ToArray()));
+        Assert.Equal(12, PlayerPrefs.GetInt("UnlockedLevels", 0));
+        Assert.Contains("    12\n      Selected\n", Run("press Next", "show"));
+        Assert.Equal(12, PlayerPrefs.GetInt("LevelId", 0));
     }
 
     [Fact]
