@@ -109,12 +109,14 @@ public class AdsNetwork : MonoBehaviour
         admobInterstitial.LoadAd(request);
 
         // A fresh InterstitialAd is created for every load, so the close handler is attached to
-        // the new object and reloads after each close.
+        // the new object and reloads after each close, once the closed one is destroyed.
         admobInterstitial.OnAdClosed += HandleAdmobInterstitialOnAdClosed;
     }
 
     private void HandleAdmobInterstitialOnAdClosed(object sender, EventArgs args)
     {
+        admobInterstitial.OnAdClosed -= HandleAdmobInterstitialOnAdClosed;
+        admobInterstitial.Destroy();
         LoadAdmobInterstitial();
     }
 

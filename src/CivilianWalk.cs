@@ -23,9 +23,10 @@ public class CivilianWalk : MonoBehaviour
 
     private void Update()
     {
-        // remainingDistance can read 0 before the path has been computed, so the object may hide
-        // on its first frames. The flag makes the arrival run only once.
-        if (_navMeshAgent.remainingDistance == 0f && !isWalking)
+        // remainingDistance can read 0 before the path has been computed, so it is only read once
+        // the path exists. The agent stops at its stopping distance. The flag makes the arrival
+        // run only once.
+        if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance <= _navMeshAgent.stoppingDistance && !isWalking)
         {
             isWalking = true;
 

@@ -6,10 +6,13 @@ using UnityEngine;
 /// </summary>
 public class CollisionControl : MonoBehaviour
 {
+    private int carsInTrigger = 0;
+
     private void OnTriggerEnter(Collider collider)
     {
         if (collider.tag.Equals("Taxi") || collider.tag.Equals("Traffic"))
         {
+            carsInTrigger++;
             gameObject.GetComponent<SWS.splineMove>().Pause(0);
         }
     }
@@ -18,8 +21,10 @@ public class CollisionControl : MonoBehaviour
     {
         if (collider.tag.Equals("Taxi") || collider.tag.Equals("Traffic"))
         {
-            // Each exit starts a separate 5-second timer. A car that re-enters within that time is
-            // still resumed when the older timer ends.
+            // Each exit restarts the 5-second timer, and the mover resumes only when no car is left
+            // in the trigger.
+            carsInTrigger--;
+            StopAllCoroutines();
             StartCoroutine(WaitForResume());
         }
     }
@@ -28,6 +33,9 @@ public class CollisionControl : MonoBehaviour
     {
         yield return new WaitForSeconds(5);
 
-        gameObject.GetComponent<SWS.splineMove>().Resume();
+        if (carsInTrigger == 0)
+        {
+            gameObject.GetComponent<SWS.splineMove>().Resume();
+        }
     }
 }

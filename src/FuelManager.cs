@@ -46,13 +46,14 @@ public class FuelManager : MonoBehaviour
 
     private IEnumerator ConsumeFuel()
     {
+        float tickStart = Time.time;
         yield return new WaitForSeconds(0.01f);
 
         if (fuelBar.localScale.x >= 0f)
         {
-            // This takes 1/capacity off per tick, roughly every 0.01s or once per frame. For
-            // example, capacity 70000 needs 70000 ticks to drain a full bar.
-            fuelBar.localScale = new Vector3(fuelBar.localScale.x - 1 / fuelCapacity, fuelBar.localScale.y, fuelBar.localScale.z);
+            // This takes 1/capacity off per 0.01s of the time that the tick took, however many
+            // frames that was. For example, capacity 70000 drains a full bar in 700s.
+            fuelBar.localScale = new Vector3(fuelBar.localScale.x - (Time.time - tickStart) / 0.01f / fuelCapacity, fuelBar.localScale.y, fuelBar.localScale.z);
 
             StartCoroutine(ConsumeFuel());
         }

@@ -68,7 +68,7 @@ public class TrafficManager : MonoBehaviour
                 {
                     // Every direct child of a vehicle is treated as a tire and turned about its
                     // local x axis each frame.
-                    trafficSet[i].GetChild(j).GetChild(k).Rotate(new Vector3(trafficSet[i].GetChild(j).GetChild(k).rotation.x + (90 * Time.deltaTime), 0f, 0f));
+                    trafficSet[i].GetChild(j).GetChild(k).Rotate(new Vector3(90 * Time.deltaTime, 0f, 0f));
                 }
             }
         }

@@ -101,7 +101,7 @@ public class VehicleParking : MonoBehaviour
 
             //Switch Camera
             fading.FadeOut();
-            // Drop is done as soon as any one passenger is within 0.5 of its destination.
+            // Drop is done once every passenger still shown is within 0.5 of its destination.
             StartCoroutine(SwitchCamera("Follow"));
         }
     }
@@ -134,12 +134,14 @@ public class VehicleParking : MonoBehaviour
     /// <returns><c>true</c>, if vehicle is parked, <c>false</c> otherwise.</returns>
     bool IsVehicleParked()
     {
-        // Airborne wheels report no collider and are skipped. With every wheel off the ground this
-        // still returns true.
+        // Airborne wheels report no collider and are skipped. With every wheel off the ground the
+        // vehicle is not parked.
+        bool grounded = false;
         for (int i = 0; i < GetWheelColliders().Length; i++)
         {
             if (GetWheelHit(GetWheelColliders()[i]).collider != null)
             {
+                grounded = true;
                 if (GetWheelHit(GetWheelColliders()[i]).collider.name.Equals("Parking") == false)
                 {
                     return false;
@@ -147,7 +149,7 @@ public class VehicleParking : MonoBehaviour
             }
         }
 
-        return true;
+        return grounded;
     }
 
     /// <summary>
@@ -256,19 +258,22 @@ public class VehicleParking : MonoBehaviour
     /// <param name="_transform">Transform.</param>
     bool isPassengersDropped(Transform _transform)
     {
+        bool dropped = false;
         for (int i = 1; i < _transform.childCount; i++)
         {
-            // Skips agents whose path is still pending, so remainingDistance is only read once a
-            // path exists.
-            if (_transform.GetChild(i).gameObject.activeSelf && !_transform.GetChild(i).GetComponent<NavMeshAgent>().pathPending)
+            // An agent whose path is still pending is still walking, so remainingDistance is only
+            // read once a path exists. Passengers that have arrived and hidden are done.
+            if (_transform.GetChild(i).gameObject.activeSelf)
             {
-                if (_transform.GetChild(i).GetComponent<NavMeshAgent>().remainingDistance <= 0.5f)
+                if (_transform.GetChild(i).GetComponent<NavMeshAgent>().pathPending || _transform.GetChild(i).GetComponent<NavMeshAgent>().remainingDistance > 0.5f)
                 {
-                    return true;
+                    return false;
                 }
+
+                dropped = true;
             }
         }
 
-        return false;
+        return dropped;
     }
 }

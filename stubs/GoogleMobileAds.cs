@@ -86,5 +86,10 @@ namespace GoogleMobileAds.Api
                 OnAdClosed?.Invoke(this, EventArgs.Empty);
             }
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+        }
     }
 }

@@ -188,7 +188,7 @@ public class JobTests : GameTest
         Assert.Matches("Passenger2 at \\(101\\.9", Shown(output, "Passenger2"));
         Assert.Equal("Drop", Shown(output, "Drop"));
 
-        Assert.Null(Shown(Run("wait 0.5", "show"), "Drop"));
+        Assert.Null(Shown(Run("wait 0.75", "show"), "Drop"));
     }
 
     [Fact]
@@ -262,6 +262,9 @@ public class JobTests : GameTest
         Assert.EndsWith(" held", Shown(Run("drive Car1", "wait 1", "show"), "Car1"));
         Assert.EndsWith(" held", Shown(Run("drive Road", "wait 4.98", "show"), "Car1"));
         Assert.EndsWith(" moving", Shown(Run("wait 0.02", "show"), "Car1"));
+
+        Assert.EndsWith(" held", Shown(Run("drive Car1", "wait 1", "drive Road", "wait 2", "drive Car1", "wait 3.5", "show"), "Car1"));
+        Assert.EndsWith(" held", Shown(Run("drive Road", "wait 1", "drive Car1", "wait 1", "drive Road", "wait 4", "show"), "Car1"));
     }
 
     [Fact]

@@ -79,16 +79,16 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void ADropEndsAsSoonAsOnePassengerIsWithinHalfAMetreOfTheDoor()
+    public void ADropEndsOnlyOnceEveryPassengerIsWithinHalfAMetreOfTheDoor()
     {
-        Run(ToWin.Take(7).Append("drive Entry").Append("wait 3.53").ToArray());
+        string output = Run(ToWin.Take(7).Append("drive Entry").Append("wait 4.22").Append("show").ToArray());
         Transform door = GameObject.Find("Door").transform;
-        Transform[] passengers = { GameObject.Find("Passenger1").transform, GameObject.Find("Passenger2").transform };
+        Transform passenger = GameObject.Find("Passenger1").transform;
 
-        Assert.Null(Shown(Run("wait 0.5", "show"), "Drop"));
-        float[] left = passengers.Select(p => p.position.x - door.position.x).ToArray();
-        Assert.InRange(left[1], 0.45f, 0.5f);
-        Assert.InRange(left[0], 1.4f, 1.5f);
+        Assert.Equal(new[] { "Drop", null }, new[] { "Drop", "Passenger2" }.Select(n => Shown(output, n)));
+        Assert.InRange(passenger.position.x - door.position.x, 0.5f, 0.55f);
+        Assert.Null(Shown(Run("wait 0.02", "show"), "Drop"));
+        Assert.InRange(passenger.position.x - door.position.x, 0.45f, 0.5f);
     }
 
     private static string Ad(string priority, bool unity, bool admob, bool startapp, bool chartboost, bool adcolony)

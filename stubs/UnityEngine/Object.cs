@@ -143,6 +143,11 @@ namespace UnityEngine
             Player.Resume(new Player.Routine { owner = this, body = routine });
         }
 
+        public void StopAllCoroutines()
+        {
+            Player.routines.RemoveAll(r => r.owner == this);
+        }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Player.repeats.Add(new Player.Repeat { owner = this, method = methodName, next = Player.now + time, rate = repeatRate });

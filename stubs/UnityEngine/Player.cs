@@ -27,7 +27,7 @@ namespace UnityEngine
         }
 
         private const double Slack = 1e-6;
-        private static readonly List<Routine> routines = new List<Routine>();
+        internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<Repeat> repeats = new List<Repeat>();
         internal static double now;
         internal static bool loading, enabling;

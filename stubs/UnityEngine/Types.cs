@@ -74,6 +74,14 @@ namespace UnityEngine
         /// </summary>
         public static float timeScale = 1f;
         public static float deltaTime;
+
+        /// <summary>
+        /// Scaled seconds since the run started.
+        /// </summary>
+        public static float time
+        {
+            get { return (float)Player.now; }
+        }
     }
 
     public class WaitForSeconds

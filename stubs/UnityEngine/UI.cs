@@ -56,29 +56,33 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
+        public float stoppingDistance;
         private Vector3 destination;
         private float remaining = float.PositiveInfinity;
+        private bool pending;
 
         /// <summary>
-        /// What is left of the walk: exactly 0 on arrival, infinite before a destination is set.
+        /// What is left of the walk: 0 while the path is pending, as in Unity, then down to the
+        /// stopping distance on arrival; infinite before a destination is set.
         /// </summary>
         public float remainingDistance
         {
-            get { return remaining; }
+            get { return pending ? 0f : remaining; }
         }
 
         /// <summary>
-        /// A path is ready as soon as it is asked for.
+        /// A path asked for is computed on the agent's next frame.
         /// </summary>
         public bool pathPending
         {
-            get { return false; }
+            get { return pending; }
         }
 
         public bool SetDestination(Vector3 target)
         {
             destination = target;
             remaining = Distance();
+            pending = true;
             return true;
         }
 
@@ -89,9 +93,10 @@ namespace UnityEngine.AI
                 return;
             }
 
-            float step = speed * Time.deltaTime;
+            pending = false;
             remaining = Distance();
-            if (remaining <= step)
+            float step = Math.Max(0f, Math.Min(speed * Time.deltaTime, remaining - stoppingDistance));
+            if (step >= remaining)
             {
                 transform.position = destination;
                 remaining = 0f;
