@@ -10,7 +10,7 @@ public class CivilianWalk : MonoBehaviour
     private Animation _animation;
     private UnityEngine.AI.NavMeshAgent _navMeshAgent;
 
-    private bool isWalking = false;
+    private bool hasArrived = false;
 
     private void Start()
     {
@@ -26,9 +26,9 @@ public class CivilianWalk : MonoBehaviour
         // remainingDistance can read 0 before the path has been computed, so it is only read once
         // the path exists. The agent stops at its stopping distance. The flag makes the arrival
         // run only once.
-        if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance <= _navMeshAgent.stoppingDistance && !isWalking)
+        if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance <= _navMeshAgent.stoppingDistance && !hasArrived)
         {
-            isWalking = true;
+            hasArrived = true;
 
             GetComponent<Animation>().CrossFade("Idle_Combat_Base");
             gameObject.SetActive(false);

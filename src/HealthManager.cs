@@ -20,11 +20,11 @@ public class HealthManager : MonoBehaviour
         SetHealth(PlayerPrefs.GetInt("TaxiId", 0));
     }
 
-    private void SetHealth(int bsusId)
+    private void SetHealth(int taxiId)
     {
         // Unknown ids keep the label text unchanged, and the parse below expects it to look like
         // "X<n>".
-        switch (bsusId)
+        switch (taxiId)
         {
             case 1:
                 health.text = "X10";

@@ -57,19 +57,19 @@ public class LevelSelection : MonoBehaviour
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + 500);
     }
 
-    public void OnLevel(GameObject levelNumber)
+    public void OnLevel(GameObject level)
     {
         // An active lock overlay means the level is locked. The popup check stops overlapping
         // popup coroutines.
-        if (!levelNumber.transform.GetChild(1).gameObject.activeSelf)
+        if (!level.transform.GetChild(1).gameObject.activeSelf)
         {
             for (int i = 1; i <= unlockedLevels; i++)
             {
                 // Level objects must be named by their 1-based number, which is also parsed into
                 // LevelId.
-                if (i.ToString().Equals(levelNumber.name))
+                if (i.ToString().Equals(level.name))
                 {
-                    levelNumber.transform.GetChild(0).gameObject.SetActive(true);
+                    level.transform.GetChild(0).gameObject.SetActive(true);
                 }
                 else
                 {
@@ -77,7 +77,7 @@ public class LevelSelection : MonoBehaviour
                 }
             }
 
-            PlayerPrefs.SetInt("LevelId", int.Parse(levelNumber.name));
+            PlayerPrefs.SetInt("LevelId", int.Parse(level.name));
         }
         else if (!popup.activeSelf)
         {

@@ -5,16 +5,16 @@ using UnityEngine;
 /// </summary>
 public class promoScript : MonoBehaviour
 {
-    string _str1 = "https://play.google.com/store/apps/details?id=com.example.promo1";
-    string _str2 = "https://play.google.com/store/apps/details?id=com.example.promo2";
+    string promo1Link = "https://play.google.com/store/apps/details?id=com.example.promo1";
+    string promo2Link = "https://play.google.com/store/apps/details?id=com.example.promo2";
 
     public void _OnClickPromo1()
     {
-        Application.OpenURL(_str1);
+        Application.OpenURL(promo1Link);
     }
 
     public void _OnClickPromo2()
     {
-        Application.OpenURL(_str2);
+        Application.OpenURL(promo2Link);
     }
 }
