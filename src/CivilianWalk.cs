@@ -30,7 +30,7 @@ public class CivilianWalk : MonoBehaviour
         {
             hasArrived = true;
 
-            GetComponent<Animation>().CrossFade("Idle_Combat_Base");
+            _animation.CrossFade("Idle_Combat_Base");
             gameObject.SetActive(false);
         }
     }

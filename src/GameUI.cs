@@ -94,8 +94,7 @@ public class GameUI : MonoBehaviour
     {
         Time.timeScale = 1;
         AdsNetwork.ShowNonIncentiveAd("unity", true, false, true, true, true);
-        // The expression reduces to build index 1.
-        SceneManager.LoadScene(SceneManager.sceneCountInBuildSettings - (SceneManager.sceneCountInBuildSettings - 1));
+        SceneManager.LoadScene(1);
     }
 
     public void OnResume()

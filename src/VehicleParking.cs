@@ -21,12 +21,12 @@ public class VehicleParking : MonoBehaviour
     void Start()
     {
         //Initialize Variables
-        Transform canvas = ((Canvas)FindObjectOfType(typeof(Canvas))).transform;
+        Transform canvas = FindObjectOfType<Canvas>().transform;
 
         // The bar is taken as the first grandchild of the first Canvas found. Its parent panel is
         // shown and hidden with it.
         parkingBar = canvas.GetChild(0).GetChild(0).GetComponent<RectTransform>();
-        fading = (Fading)FindObjectOfType(typeof(Fading));
+        fading = FindObjectOfType<Fading>();
     }
 
     /// <summary>

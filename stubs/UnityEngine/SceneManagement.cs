@@ -25,11 +25,6 @@ namespace UnityEngine.SceneManagement
         internal static int pending = -1;
         private static Scene active;
 
-        public static int sceneCountInBuildSettings
-        {
-            get { return scenes.Length; }
-        }
-
         public static Scene GetActiveScene()
         {
             return active;
