@@ -19,17 +19,12 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         /// <summary>
         /// The first component of the type on an active object, in hierarchy order.
         /// </summary>
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
-            return Player.Objects(SceneManager.roots, false).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            return Player.Objects(SceneManager.roots, false).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
         }
     }
 
